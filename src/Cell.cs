@@ -97,7 +97,7 @@ public class Cell : MonoBehaviour {
 
 			GamePlay.instance.SetScoreAndCharacterUnlock(_tmpScore, _slotIndex);
 
-			if(CameraManager.instance.status == CameraManager.STATUS.VIEW) {
+			if(CameraManager.instance.status == GameData.STATUS.GAMEPLAY) {
 				StartCoroutine(UIProcess());
 			}
 			

@@ -172,7 +172,7 @@ public class SelleNo : MonoBehaviour {
 		}
 	}
 
-	public static void AnalyticsEvent(string cate_p, string action_p, string label_p, long value_p) {
+	public static void AnalyticsEvent(string cate_p, string action_p, string label_p, long value_p = 0) {
 		if(instance != null) {
 			instance.AnalyticsEventInstance(cate_p, action_p, label_p, value_p);
 		}
