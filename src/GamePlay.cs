@@ -51,12 +51,7 @@ public class GamePlay : MonoBehaviour
 	void Start()
 	{
 		for (int i = 0; i < BOARD_SIZE * BOARD_SIZE; i++) {
-			Cell newCell = Instantiate(cell) as Cell;
-			newCell.gameObject.transform.parent = cell.gameObject.transform.parent;
-			newCell.gameObject.name = "Cell" + i;
-			newCell.Init();
-			_cells.Add(newCell);
-			_freeCells.Add(newCell);
+			AddCell();
 		}
 		cell.gameObject.SetActive(false);
 
@@ -106,6 +101,19 @@ public class GamePlay : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// one more cell in the pool: merged-away cells come back only after the slide
+	/// </summary>
+	void AddCell()
+	{
+		Cell newCell = Instantiate(cell) as Cell;
+		newCell.gameObject.transform.parent = cell.gameObject.transform.parent;
+		newCell.gameObject.name = "Cell" + _cells.Count;
+		newCell.Init();
+		_cells.Add(newCell);
+		_freeCells.Add(newCell);
+	}
+
 	public void RemoveCell(Cell cell_p)
 	{
 		cell_p.Init();
@@ -135,16 +143,14 @@ public class GamePlay : MonoBehaviour
 
 	void ViewCell(int value_p, int x_p, int z_p)
 	{
+		if (_freeCells.Count == 0) {
+			AddCell();
+		}
 		Cell newCell = _freeCells[0];
 		_freeCells.RemoveAt(0);
 		_board[x_p, z_p] = newCell;
 		_values[x_p, z_p] = value_p;
 		newCell.View(value_p, x_p, z_p);
-	}
-
-	public int GetValue(int x_p, int z_p)
-	{
-		return _values[x_p, z_p];
 	}
 
 	/// <summary>

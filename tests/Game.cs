@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using PopHeroes.Example;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,9 @@ namespace PopHeroes.Tests
 		readonly TextWriter _console = Console.Out;
 		public readonly string prefsPath;
 
+		/// <summary>a player who has played before: no tutorial, and the board drawn straight</summary>
+		public const string PLAYED = "IS_FIRST_PLAY=100\nGAME_MAP_ROTATE_OFF=100\nSTONE=10\n";
+
 		public Game(string prefs_p = null, int seed_p = 1)
 		{
 			prefsPath = Path.Combine(Path.GetTempPath(), "popheroes-test-" + Guid.NewGuid().ToString("N") + ".txt");
@@ -26,6 +30,52 @@ namespace PopHeroes.Tests
 			}
 			Console.SetOut(_out);
 			Program.Start(seed_p, prefsPath);
+		}
+
+		/// <summary>quit, and start again with the same prefs file</summary>
+		public void Restart(int seed_p = 2)
+		{
+			Do("quit");
+			Program.Start(seed_p, prefsPath);
+		}
+
+		public string Pref(string key_p)
+		{
+			return PlayerPrefs.HasKey(key_p) ? PlayerPrefs.GetString(key_p) : null;
+		}
+
+		/// <summary>the board's values, [x, z]</summary>
+		public int[,] Board()
+		{
+			return (int[,])((int[,])typeof(GamePlay).GetField("_values", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GamePlay.instance)).Clone();
+		}
+
+		public int Tiles()
+		{
+			return Board().Cast<int>().Count(v => v > 0);
+		}
+
+		/// <summary>a straight swipe on the board (map rotation off): left, right, up or down</summary>
+		public void Swipe(string direction_p)
+		{
+			switch (direction_p) {
+			case "left": Do("drag UIGamePlay/btnScreen 0.7 0.5 0.3 0.5"); break;
+			case "right": Do("drag UIGamePlay/btnScreen 0.3 0.5 0.7 0.5"); break;
+			case "up": Do("drag UIGamePlay/btnScreen 0.5 0.3 0.5 0.7"); break;
+			case "down": Do("drag UIGamePlay/btnScreen 0.5 0.7 0.5 0.3"); break;
+			}
+			Wait(0.5f);
+		}
+
+		/// <summary>swipes round and round until the game-over popup opens</summary>
+		public void PlayToGameOver()
+		{
+			string[] directions = { "left", "up", "right", "down" };
+			for (int i = 0; i < 4000 && !IsShown("UIPopupGameOver/btnRestart"); i++) {
+				Swipe(directions[i % 4]);
+			}
+			Wait(4f);
+			Assert.True(IsShown("UIPopupGameOver/btnRestart"));
 		}
 
 		/// <summary>what was printed since the last call</summary>
