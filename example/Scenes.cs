@@ -28,7 +28,7 @@ namespace PopHeroes.Example
 			{ "AudioManager.soundSource", 4 },
 		};
 
-		/// <summary>fields that stay empty until the code fills them</summary>
+		/// <summary>object fields that stay empty until the code fills them (lists and arrays are empty, not null, as Unity serializes them)</summary>
 		static readonly HashSet<string> _empty = new HashSet<string> { "UIMonsterBook.monsterCharLoaded" };
 
 		static readonly string[] _tutorialPages = {
@@ -226,7 +226,10 @@ namespace PopHeroes.Example
 				object value = field.GetValue(c_p);
 				int length = Length(type, field.Name);
 				if (fieldType.IsArray && IsWirable(fieldType.GetElementType())) {
-					if ((value == null || ((Array)value).Length == 0) && length > 0) {
+					if (value == null && length == 0) {
+						field.SetValue(c_p, Array.CreateInstance(fieldType.GetElementType(), 0));
+					}
+					else if ((value == null || ((Array)value).Length == 0) && length > 0) {
 						Array items = Array.CreateInstance(fieldType.GetElementType(), length);
 						for (int i = 0; i < length; i++) {
 							items.SetValue(Make(fieldType.GetElementType(), c_p.gameObject, field.Name + i, depth_p), i);
@@ -235,7 +238,10 @@ namespace PopHeroes.Example
 					}
 				}
 				else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>) && IsWirable(fieldType.GetGenericArguments()[0])) {
-					if ((value == null || ((IList)value).Count == 0) && length > 0) {
+					if (value == null && length == 0) {
+						field.SetValue(c_p, Activator.CreateInstance(fieldType));
+					}
+					else if ((value == null || ((IList)value).Count == 0) && length > 0) {
 						IList items = (IList)Activator.CreateInstance(fieldType);
 						for (int i = 0; i < length; i++) {
 							items.Add(Make(fieldType.GetGenericArguments()[0], c_p.gameObject, field.Name + i, depth_p));
