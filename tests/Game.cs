@@ -36,6 +36,12 @@ namespace PopHeroes.Tests
 		public void Restart(int seed_p = 2)
 		{
 			Do("quit");
+			StartAgain(seed_p);
+		}
+
+		/// <summary>start again with the same prefs file, after a quit</summary>
+		public void StartAgain(int seed_p = 2)
+		{
 			Program.Start(seed_p, prefsPath);
 		}
 
