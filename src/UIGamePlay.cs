@@ -584,6 +584,13 @@ public class UIGamePlay : MonoBehaviour
 				}
 			}
 			RefreshAd();
+			if (PlayerInfo.instance.IsSpecialOrder()) {
+				PlayerInfo.instance.UpdateSpecialOrderViewSec();
+				if (PlayerInfo.instance.viewSecSpecialOrder >= PlayerInfo.SALE_SEC_END) {
+					PlayerInfo.instance.SetNextSpecialOrder(false);
+				}
+			}
+			RefreshSpecialOrder();
 		} else if (CameraManager.instance.status == GameData.STATUS.MONSTER) {
 			//SKILL BUTTONS
 			for (int i = 0; i < lblSkillsLeftSec.Length; i++) {
@@ -732,6 +739,22 @@ public class UIGamePlay : MonoBehaviour
 
 	public void RefreshSpecialOrder()
 	{
+		if (PlayerInfo.instance.IsSpecialOrder()) {
+			if (!btnSpecialOrder.gameObject.activeSelf) {
+				_specialOrderCharIndex = PlayerInfo.instance.GetNewHeroRandom();
+				if (_specialOrderCharIndex < 0) {
+					return;
+				}
+				_tmpNewHeroData = CharacterDatas.GetCharData(_specialOrderCharIndex);
+				pnlSpecialOrderChar.atlas = charIconAtlases[_tmpNewHeroData.iconType];
+				pnlSpecialOrderChar.spriteName = _tmpNewHeroData.iconName;
+				btnSpecialOrder.gameObject.SetActive(true);
+			}
+			_tmpLeftSec = PlayerInfo.instance.GetLeftSpecialOrderSec();
+			lblSpecialOrderLeftSec.text = Util.SecToShortString((int)_tmpLeftSec);
+		} else if (btnSpecialOrder.gameObject.activeSelf) {
+			btnSpecialOrder.gameObject.SetActive(false);
+		}
 	}
 
 	public void RefreshAd()
