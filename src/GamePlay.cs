@@ -156,7 +156,7 @@ public class GamePlay : MonoBehaviour
 	/// <summary>
 	/// slides every tile toward (dx, dz) as far as it goes; equal tiles that meet merge once a move
 	/// </summary>
-	public bool Move(int dx_p, int dz_p)
+	bool Move(int dx_p, int dz_p)
 	{
 		if (!_isStarted) {
 			return false;
@@ -222,7 +222,7 @@ public class GamePlay : MonoBehaviour
 	/// <summary>
 	/// no square empty and no two neighbours equal
 	/// </summary>
-	public bool IsGameOver()
+	bool IsGameOver()
 	{
 		for (int x = 0; x < BOARD_SIZE; x++) {
 			for (int z = 0; z < BOARD_SIZE; z++) {

@@ -92,11 +92,6 @@ public class UIPopup : UIPopupBase
 		instance.gameObject.SetActive(false);
 	}
 
-	public static bool IsOpen()
-	{
-		return _popups.Count > 0;
-	}
-
 	void Show(PopupData data_p)
 	{
 		gameObject.SetActive(true);
