@@ -177,7 +177,7 @@ namespace PopHeroes.Tests
 		}
 
 		[Fact]
-		public void UndoWithoutStonesAsksToBuyAndTheUnpaidPurchaseSaysPurchaseFailed()
+		public void UndoWithoutStonesAsksToBuyTheUnpaidPurchaseFailsAndAPaidOneGivesTenStones()
 		{
 			using (Game game = new Game(Game.PLAYED + "STONE=0\n")) {
 				game.ToBoard();
@@ -198,6 +198,16 @@ namespace PopHeroes.Tests
 				game.Do("click btnOk");
 				Assert.False(game.IsShown("UIPopup/lblText"));
 				Assert.Equal("X0", game.Label("lblStone"));
+
+				AndroidInAppPurchaseManager.PayNextPurchaseInTest();
+				game.Do("click btnUndo");
+				game.Wait(0.6f);
+				game.Do("click btnYes");
+				game.Wait(1.5f);
+				Assert.Contains("[billing] stone_normal consumed", game.Printed());
+				Assert.Equal(10, (int)PlayerInfo.instance.stone);
+				Assert.False(game.IsShown("UIPopup/lblText"));
+				Assert.True(game.IsShown("UIPopupBox/rewardStone"));
 			}
 		}
 
