@@ -28,11 +28,6 @@ namespace UnityEngine
 			return !(a_p == b_p);
 		}
 
-		public static implicit operator bool(Object o_p)
-		{
-			return o_p != null;
-		}
-
 		public override string ToString()
 		{
 			return name;
@@ -223,11 +218,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName_p)
 		{
 			EngineHost.StopCoroutines(this, methodName_p);
-		}
-
-		public void StopAllCoroutines()
-		{
-			EngineHost.StopCoroutines(this, null);
 		}
 
 		public void Invoke(string methodName_p, float time_p)

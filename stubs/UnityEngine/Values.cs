@@ -15,10 +15,6 @@ namespace UnityEngine
 			z = z_p;
 		}
 
-		public Vector3(float x_p, float y_p) : this(x_p, y_p, 0f)
-		{
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
