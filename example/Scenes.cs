@@ -66,10 +66,15 @@ namespace PopHeroes.Example
 			UICameraRoot();
 			Title title = Root<Title>(c => c.sndStart = Audio(c, "sndStart", "start"));
 			Label(title.pnlText, "Tap to start");
-			Root<TitleObject>().transform.localPosition = new Vector3(10f, 0f, 0f);
-			Root<Filpper>();
+			TitleObject titleObject = Root<TitleObject>();
+			titleObject.transform.localPosition = new Vector3(10f, 0f, 0f);
+			Util.CreateGameObject(titleObject.gameObject, "Title/titleObject", "model");
+			Filpper filpper = Root<Filpper>();
+			foreach (GameObject flipObj in filpper.flipObjs) {
+				Util.CreateGameObject(flipObj, "Title/" + flipObj.name, "model");
+			}
 			Root<Parallaxer>();
-			Root<MoveManager>();
+			Root<MoveManager>(c => c.modelBody = Util.CreateGameObject(c.gameObject, "Title/walker", "modelBody"));
 		}
 
 		static void BuildGamePlay()
@@ -129,7 +134,7 @@ namespace PopHeroes.Example
 			});
 			box.rewardStone.AddComponent<TextMesh>().text = "TimeStone";
 
-			UIPopup popup = Root<UIPopup>();
+			UIPopup popup = Root<UIPopup>(c => Child<BoxCollider>(c, "bgCover").gameObject.AddComponent<UISprite>());
 			Label(popup.pnlLoading, "Loading...");
 			UIPopupGameOver gameOver = Root<UIPopupGameOver>();
 			Label(Child<Transform>(gameOver, "lblTitle").gameObject, "GAME OVER");

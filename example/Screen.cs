@@ -65,7 +65,7 @@ namespace PopHeroes.Example
 			}
 			Vector3 point = UICamera.ViewportPointOf(go);
 			if (!UICamera.Press(go, point)) {
-				return "error: " + path_p + " takes no touch";
+				return NoTouch(path_p, go);
 			}
 			EngineHost.Step();
 			UICamera.Release(point);
@@ -80,7 +80,7 @@ namespace PopHeroes.Example
 				return error;
 			}
 			if (!UICamera.Press(go, new Vector3(x0_p, y0_p, 0f))) {
-				return "error: " + path_p + " takes no touch";
+				return NoTouch(path_p, go);
 			}
 			for (int i = 1; i <= DRAG_FRAMES; i++) {
 				EngineHost.Step();
@@ -89,6 +89,12 @@ namespace PopHeroes.Example
 			}
 			UICamera.Release(new Vector3(x1_p, y1_p, 0f));
 			return null;
+		}
+
+		static string NoTouch(string path_p, GameObject go_p)
+		{
+			GameObject cover = UICamera.CoverOf(go_p);
+			return "error: " + path_p + (cover == null ? " takes no touch" : " is covered by " + PathOf(cover));
 		}
 
 		/// <summary>labels, texts, buttons and models that are active, by hierarchy path</summary>

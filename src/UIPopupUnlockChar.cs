@@ -56,7 +56,7 @@ public class UIPopupUnlockChar : UIPopupBase
 		lblName.text = CharacterDatas.GetCharName(charIndex_p);
 		pnlClass.spriteName = charData.GetClassIconSpriteName();
 
-		if (PlayerInfo.instance.IsUnlockedChar(charIndex_p)) {
+		if (type_p != TYPE.INFO || PlayerInfo.instance.IsUnlockedChar(charIndex_p)) {
 			int level = PlayerInfo.instance.GetCharLevel(charIndex_p);
 			lblInfo.text = "Lv." + (level + 1)
 				+ "\nDamage " + charData.GetDamage(level)

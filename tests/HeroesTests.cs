@@ -113,6 +113,7 @@ namespace PopHeroes.Tests
 				}
 				Assert.True(hero >= 17);
 				Assert.Equal(CharacterDatas.GetCharName(hero), game.Label("UIPopupUnlockChar/lblName"));
+				Assert.StartsWith("Lv.1\nDamage " + CharacterDatas.GetCharData(hero).GetDamage(0), game.Label("UIPopupUnlockChar/lblInfo"));
 				Assert.True(PlayerInfo.instance.IsNewCharMark(hero));
 				Assert.Equal("1", game.Pref("PREF_CHAR" + hero));
 			}
@@ -177,8 +178,12 @@ namespace PopHeroes.Tests
 			using (Game game = new Game(Game.PLAYED + UNLOCKED_0_TO_4)) {
 				ToHeroes(game);
 				game.Do("click btnUpgrade/btn");
+				game.Printed();
+				PopHeroes.Example.Program.Execute("click btnUpgrade/btn");
+				Assert.Contains("error: btnUpgrade/btn is covered by UIPopup/bgCover", game.Printed());
 				game.Wait(1.5f);
 				Assert.Equal("Level Up!", game.Label("UIPopupUnlockChar/lblTitle"));
+				Assert.StartsWith("Lv.2", game.Label("UIPopupUnlockChar/lblInfo"));
 				Assert.Equal("X9", game.Label("lblStone"));
 				Assert.Equal("X2", game.Label("lblUpgradeStone"));
 				game.Do("click UIPopupUnlockChar/btnClose");

@@ -1,6 +1,8 @@
 // Stand-in for NGUI's UIEventListener and UICamera (not Tasharen's code): the host delivers a touch (press,
 // move, release) on an object that is active in the hierarchy and whose UIButton, if any, is enabled; a press
 // and release in place is also a click. UICamera.lastWorldPosition is the touch's point through the UI camera.
+// An active widget with a BoxCollider covers the whole screen, as a popup's background does: while it shows,
+// only what stands beside it, under its parent, takes a touch.
 using System;
 using UnityEngine;
 
@@ -44,7 +46,29 @@ public class UICamera : MonoBehaviour
 			return false;
 		}
 		UIButton button = go_p.GetComponent<UIButton>();
-		return button == null || button.isEnabled;
+		return (button == null || button.isEnabled) && CoverOf(go_p) == null;
+	}
+
+	/// <summary>the active collider widget that covers the object, or null</summary>
+	public static GameObject CoverOf(GameObject go_p)
+	{
+		foreach (GameObject go in EngineHost.objects) {
+			if (go.activeInHierarchy && go.GetComponent<BoxCollider>() != null && go.GetComponent<UIWidget>() != null
+				&& !IsUnder(go_p.transform, go.transform.parent)) {
+				return go;
+			}
+		}
+		return null;
+	}
+
+	static bool IsUnder(Transform t_p, Transform parent_p)
+	{
+		for (; t_p != null; t_p = t_p.parent) {
+			if (t_p == parent_p) {
+				return true;
+			}
+		}
+		return false;
 	}
 
 	/// <summary>a touch goes down on the object at a viewport point; false when it can't be touched</summary>
