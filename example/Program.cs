@@ -17,8 +17,8 @@ namespace PopHeroes.Example
 
 			string prefs = "PlayerPrefs.txt";
 			int seed = Environment.TickCount;
-			for (int i = 0; i + 1 < args_p.Length; i += 2) {
-				switch (args_p[i]) {
+			for (int i = 0; i < args_p.Length; i += 2) {
+				switch (i + 1 < args_p.Length ? args_p[i] : null) {
 				case "--prefs":
 					prefs = args_p[i + 1];
 					break;

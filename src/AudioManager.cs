@@ -49,6 +49,7 @@ public class AudioManager : MonoBehaviour {
 		if( _instance == null || GetMuteBgm() == true )
 			return;
 
+		_instance.StopCoroutine("FadeOutBGM");
 		_instance.bgmSource.mute = false;
 		_instance.bgmSource.volume = 0.5f;
 		
@@ -61,7 +62,7 @@ public class AudioManager : MonoBehaviour {
 	
 	public static void StopBGM (){
 		if( _instance == null )	return;
-		_instance.StartCoroutine(  _instance.FadeOutBGM() );
+		_instance.StartCoroutine("FadeOutBGM");
 	}
 
 	public static void StopBGM_immediate (){

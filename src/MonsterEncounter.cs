@@ -164,7 +164,7 @@ public class MonsterEncounter : MonoBehaviour
 			
 			_tmpDropChar.gameObject.transform.parent = charBase.transform.parent;
 			
-			_tmpDropChar.SetChar(PlayerInfo.instance.GetPartyCharIndex(_nowPartySlotIndex), _nowPartySlotIndex);
+			_tmpDropChar.SetChar(PlayerInfo.instance.GetPartyCharIndex(chars.Count), chars.Count);
 			
 			this.chars.Add(_tmpDropChar);
 		}

@@ -555,7 +555,7 @@ public class PlayerInfo : MonoBehaviour
 
 	public void SetPartyCharIndex (int slotIndex_p, int charIndex_p)
 	{
-		if (slotIndex_p < 0 || slotIndex_p >= RANDOM_UNLOCK_MIN_INDEX || !IsUnlockedChar (slotIndex_p)) {
+		if (slotIndex_p < 0 || slotIndex_p >= RANDOM_UNLOCK_MIN_INDEX || !IsUnlockedChar (charIndex_p)) {
 			return;
 		}
 		partyCharacters [slotIndex_p] = charIndex_p;

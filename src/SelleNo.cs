@@ -364,7 +364,7 @@ public class SelleNo : MonoBehaviour {
 		if (string.IsNullOrEmpty(zoneID)) {
 			zoneID = null;
 		}
-		if (Advertisement.isReady(zoneID)) {
+		if (Advertisement.isReady("rewardedVideoZone")) {
 			var options = new ShowOptions ();
 			options.resultCallback = HandleShowResultWithReward;
 
@@ -375,7 +375,7 @@ public class SelleNo : MonoBehaviour {
 			return true;
 		}
 		else {
-			Debug.LogWarning(string.Format("Unable to show ad. The ad placement zone ({0}) is not ready.", zoneID == null ? "default" : zoneID));
+			Debug.LogWarning(string.Format("Unable to show ad. The ad placement zone ({0}) is not ready.", "rewardedVideoZone"));
 		}
 
 		return false;

@@ -24,6 +24,7 @@ public class Shaker : MonoBehaviour {
 	
 	private IEnumerator ShakeYProcess() {
 		_shakeTimeLine = 0f;
+		_pos = _posOriginal;
 		
 		while (Time.time < _endTime) {
 			_shakeTimeLine += Time.deltaTime * 3520f * _totalSec;

@@ -38,6 +38,7 @@ public class TowerCell : MonoBehaviour {
 				
 				_originalMaterial = _meshRenderer.materials[0];
 				_character.transform.localPosition = CharacterDatas.GetCharCenterPos(_charIndex);
+				charAnimator.Play("idle");
 				
 				textMeshCharName.text = _charName;				
 			}

@@ -289,12 +289,14 @@ public class UIGamePlay : MonoBehaviour
 	void OnAds(GameObject go_p)
 	{
 		Debug.Log("CLICK ADS");
+		if (!SelleNo.ShowRewardAd()) {
+			UIPopup.Open("Sorry..\n\nIs preparing advertisements.\nPlease try after a while.", null, "button:ok");
+			return;
+		}
 		PlayerInfo.instance.SetNextAD(true);
 		btnAds.gameObject.SetActive(false);
 
 		SelleNo.AnalyticsEvent("GamePlay", "Button", "Ads",1);
-		
-		SelleNo.ShowRewardAd();
 	}
 
 	void OnSpecialOrder(GameObject go_p)

@@ -66,6 +66,15 @@ public class UIMonsterBook : UIPopupBase
 	{
 		AudioManager.PlaySound(AudioManager.SOUND.CLICK_YES);
 		Texture2D screenShot = new Texture2D((int)(512 * monsterShareCamera.aspect), 512);
+		RenderTexture renderTexture = new RenderTexture(screenShot.width, screenShot.height, 24);
+		monsterShareCamera.targetTexture = renderTexture;
+		monsterShareCamera.Render();
+		RenderTexture.active = renderTexture;
+		screenShot.ReadPixels(new Rect(0, 0, screenShot.width, screenShot.height), 0, 0);
+		screenShot.Apply();
+		monsterShareCamera.targetTexture = null;
+		RenderTexture.active = null;
+		Destroy(renderTexture);
 		SelleNo.Share("I beat " + monsterShareTextMesh.text.Replace("\n", " ") + " in Pop! Heroes!", screenShot);
 		SelleNo.AnalyticsEvent("Monsters", "Button", "Share");
 	}

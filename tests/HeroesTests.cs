@@ -170,6 +170,15 @@ namespace PopHeroes.Tests
 				Assert.Equal(1, PlayerInfo.instance.GetPartyCharIndex(1));
 				Assert.Equal("Join\\nthe party", game.Label("lblJoinParty").Replace("\n", "\\n"));
 			}
+			using (Game game = new Game(Game.PLAYED + "PREF_CHAR0=1\nPREF_CHAR20=1\nPREF_CHAR21=1\nPARTY3=21\n")) {
+				ToHeroes(game);
+				DragDown(game, 5);
+				game.Do("click btnJoinParty");
+				game.Wait(0.6f);
+				game.Do("click slotButtons3/btn");
+				game.Do("click UIChangeCharacter/btnOk");
+				Assert.Equal("20", game.Pref("PARTY3"));
+			}
 		}
 
 		[Fact]

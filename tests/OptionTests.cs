@@ -47,6 +47,15 @@ namespace PopHeroes.Tests
 				game.Do("click btnMusic");
 				Assert.Equal("Music On", game.Label("lblMusic"));
 				Assert.Contains("[sound] bgm0 (loop)", game.Printed());
+
+				AudioManager.StopBGM();
+				game.Wait(0.3f);
+				game.Do("click btnMusic");
+				game.Do("click btnMusic");
+				game.Wait(2f);
+				AudioSource bgm = PopHeroes.Example.Screen.Find("AudioManager/bgmSource", out _).GetComponent<AudioSource>();
+				Assert.True(bgm.isPlaying);
+				Assert.Equal(0.5f, bgm.volume);
 			}
 		}
 

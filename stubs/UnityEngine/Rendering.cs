@@ -1,5 +1,6 @@
 // Stand-ins for Unity's renderer, audio, particle and animator components (not Unity's code): nothing is drawn;
-// a Camera maps world and viewport points orthographically around itself, AudioSource.Play prints the clip's
+// a Camera maps world and viewport points orthographically around itself and renders nothing into its
+// targetTexture, so a texture that reads its pixels stays blank; AudioSource.Play prints the clip's
 // name, ParticleSystem and Animator keep their state, MeshRenderer holds its materials.
 using System;
 
@@ -11,6 +12,11 @@ namespace UnityEngine
 		/// <summary>half the view's height, in world units</summary>
 		public float orthographicSize = 5f;
 		public float aspect = 9f / 16f;
+		public RenderTexture targetTexture;
+
+		public void Render()
+		{
+		}
 
 		public Vector3 WorldToViewportPoint(Vector3 world_p)
 		{
@@ -108,6 +114,23 @@ namespace UnityEngine
 		{
 			width = width_p;
 			height = height_p;
+		}
+
+		public void ReadPixels(Rect source_p, int destX_p, int destY_p)
+		{
+		}
+
+		public void Apply()
+		{
+		}
+	}
+
+	public class RenderTexture : Object
+	{
+		public static RenderTexture active;
+
+		public RenderTexture(int width_p, int height_p, int depth_p)
+		{
 		}
 	}
 }

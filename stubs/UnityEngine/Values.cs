@@ -1,4 +1,4 @@
-// Stand-ins for UnityEngine's value types and small statics (not Unity's code): Vector3, Color, Mathf,
+// Stand-ins for UnityEngine's value types and small statics (not Unity's code): Vector3, Color, Rect, Mathf,
 // Random (seeded by the host), Time (simulated frames stepped by the host), Debug (standard error) and Input.
 using System;
 
@@ -70,6 +70,13 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f); } }
+	}
+
+	public struct Rect
+	{
+		public Rect(float x_p, float y_p, float width_p, float height_p)
+		{
+		}
 	}
 
 	public static class Mathf
