@@ -26,10 +26,6 @@ public class CharacterDatas : MonoBehaviour {
 	private List<ObscuredLong> enemyHealths;
 	private List<float> enemyPhysicHeights;
 
-	private void Awake()
-    {
-        instance = this;
-    }
 	void Start () {
 
 		//初期化
@@ -1178,13 +1174,16 @@ public class CharacterDatas : MonoBehaviour {
 				charDatas [i].name = charNames [i];
 			}
 		}
+
+		//データが揃ってからインスタンスを公開する
+		instance = this;
 	}
 
 	//══════════════ キャラクターの名前 ══════════════
 	public static string GetCharName(int index_p) {
 
 		//インスタンスがまだ取れてなかったら空を返す
-		if (instance == null || instance.charDatas == null || instance.charDatas.Count <= index_p) {
+		if (instance == null || instance.charDatas.Count <= index_p) {
 			return "";
 			
 		} else {
@@ -1196,7 +1195,7 @@ public class CharacterDatas : MonoBehaviour {
 	public static CharacterData GetCharData(int index_p) {
 
 		//インスタンスがまだ取れてなかったら空を返す
-		if (instance == null || instance.charDatas == null || instance.charDatas.Count <= index_p) {
+		if (instance == null || instance.charDatas.Count <= index_p) {
 			return new CharacterData();
 			
 		} else {
@@ -1208,7 +1207,7 @@ public class CharacterDatas : MonoBehaviour {
 	public static int GetCharSkillNum(int index_p) {
 		
 		//インスタンスがまだ取れてなかったら-1を返す
-		if (instance == null || instance.charDatas == null || instance.charDatas.Count <= index_p) {
+		if (instance == null || instance.charDatas.Count <= index_p) {
 			return -1;
 
 		} else {
@@ -1220,7 +1219,7 @@ public class CharacterDatas : MonoBehaviour {
 	public static ObscuredLong GetEnemyHealth(int index_p) {
 
 		//インスタンスがまだ取れてなかったら100000000000
-		if (instance == null || instance.enemyHealths == null || instance.enemyHealths.Count <= index_p) {
+		if (instance == null || instance.enemyHealths.Count <= index_p) {
 			return 100000000000;
 			
 		} else {
@@ -1232,7 +1231,7 @@ public class CharacterDatas : MonoBehaviour {
 	public static float GetEnemyPhysicsHeight(int index_p) {
 		
 		//インスタンスがまだ取れてなかったら1.9f
-		if (instance == null || instance.enemyPhysicHeights == null || instance.enemyPhysicHeights.Count <= index_p) {
+		if (instance == null || instance.enemyPhysicHeights.Count <= index_p) {
 			return 1.9f;
 			
 		} else {
@@ -1244,7 +1243,7 @@ public class CharacterDatas : MonoBehaviour {
 	public static GameObject GetCharObject(GameObject parent_p, int index_p) {
 
 		//インスタンスがまだ取れてなかったら空を返す
-		if (instance == null || instance.charDatas == null || instance.charDatas.Count <= index_p) {
+		if (instance == null || instance.charDatas.Count <= index_p) {
 			return null;
 			
 		} else {
@@ -1256,7 +1255,7 @@ public class CharacterDatas : MonoBehaviour {
 	public static Vector3 GetCharCenterPos(int index_p) {
 		
 		//インスタンスがまだ取れてなかったら空を返す
-		if (instance == null || instance.charDatas == null || instance.charDatas.Count <= index_p) {
+		if (instance == null || instance.charDatas.Count <= index_p) {
 			return Vector3.zero;
 			
 		} else {
@@ -1269,7 +1268,7 @@ public class CharacterDatas : MonoBehaviour {
 	public static GameObject GetMonsterObject(GameObject parent_p, int index_p) {
 		
 		//インスタンスがまだ取れてなかったら空を返す
-		if (instance == null || instance.enemyResourceList == null || instance.enemyResourceList.Count <= index_p) {
+		if (instance == null || instance.enemyResourceList.Count <= index_p) {
 			return null;
 			
 		} else {
@@ -1280,21 +1279,21 @@ public class CharacterDatas : MonoBehaviour {
 	}
 	
 	public static int GetTotalMonsterNum() {
-		if(instance != null && instance.enemyResourceList != null) {
+		if(instance != null) {
 			return instance.enemyResourceList.Count;
 		}
 		return -1;
 	}
 	
 	public static int GetTotalMonsterNumWithoutTwetCat() {
-		if(instance != null && instance.enemyResourceList != null) {
+		if(instance != null) {
 			return instance.enemyResourceList.Count - 1;
 		}
 		return -1;
 	}
 	
 	public static string GetMonsterResourcePath(int monsterIndex_p) {
-		if (instance != null && instance.enemyResourceList != null) {
+		if (instance != null) {
 			return instance.enemyResourceList [monsterIndex_p];
 		}
 		return null;
