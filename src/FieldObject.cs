@@ -88,8 +88,8 @@ public class FieldObject : MonoBehaviour {
 	}
 
 	void RefreshSpeed () {
-		_dx = Mathf.Cos(0.017453292f * _moveAngle) * _speed;
-		_dz = Mathf.Sin(0.017453292f * _moveAngle) * _speed;
+		_dx = Mathf.Cos(Mathf.Deg2Rad * _moveAngle) * _speed;
+		_dz = Mathf.Sin(Mathf.Deg2Rad * _moveAngle) * _speed;
 	}
 
 	public float GetMoveAngle() {
@@ -108,7 +108,7 @@ public class FieldObject : MonoBehaviour {
 		RefreshSpeed();
 	}
 	public void SetMoveAngle(GameObject go_p) {
-		_moveAngle = Mathf.Atan2(go_p.transform.localPosition.z - _posVec.z, go_p.transform.localPosition.x - _posVec.x)*57.29578f;
+		_moveAngle = Mathf.Atan2(go_p.transform.localPosition.z - _posVec.z, go_p.transform.localPosition.x - _posVec.x)*Mathf.Rad2Deg;
 		while(_moveAngle > 180) {
 			_moveAngle -= 360;
 		}
@@ -119,7 +119,7 @@ public class FieldObject : MonoBehaviour {
 		RefreshSpeed();
 	}
 	public void SetMoveAngle (Vector3 pos_p){
-		_moveAngle = Mathf.Atan2(pos_p.z - _posVec.z, pos_p.x - _posVec.x)*57.29578f;
+		_moveAngle = Mathf.Atan2(pos_p.z - _posVec.z, pos_p.x - _posVec.x)*Mathf.Rad2Deg;
 		while(_moveAngle > 180) {
 			_moveAngle -= 360;
 		}

@@ -360,7 +360,7 @@ public class GamePlay : MonoBehaviour
 	/// </summary>
 	void Swipe(Vector3 delta_p)
 	{
-		float angle = (PlayerInfo.instance.IsMapAngleRotateOff() ? 0f : 45f) * 0.017453292f;
+		float angle = (PlayerInfo.instance.IsMapAngleRotateOff() ? 0f : 45f) * Mathf.Deg2Rad;
 		float sx = delta_p.x * mainCamera.aspect;
 		float sy = delta_p.y;
 		float bx = sx * Mathf.Cos(angle) + sy * Mathf.Sin(angle);

@@ -29,7 +29,7 @@ public class Shaker : MonoBehaviour {
 		while (Time.time < _endTime) {
 			_shakeTimeLine += Time.deltaTime * 3520f * _totalSec;
 			Debug.Log(_shakeTimeLine);
-			_dy = Mathf.Sin(_shakeTimeLine * 0.017453292f);
+			_dy = Mathf.Sin(_shakeTimeLine * Mathf.Deg2Rad);
 			_pos.y = _posOriginal.y + _dy * _power;
 			gameObject.transform.localPosition = _pos;
 			yield return null;

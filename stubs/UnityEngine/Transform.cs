@@ -50,8 +50,7 @@ namespace UnityEngine
 
 		static Q Rotation(Vector3 euler_p)
 		{
-			const float rad = 0.017453292f;
-			return Q.CreateFromYawPitchRoll(euler_p.y * rad, euler_p.x * rad, euler_p.z * rad);
+			return Q.CreateFromYawPitchRoll(euler_p.y * Mathf.Deg2Rad, euler_p.x * Mathf.Deg2Rad, euler_p.z * Mathf.Deg2Rad);
 		}
 
 		Q WorldRotation()

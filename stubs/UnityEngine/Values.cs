@@ -81,6 +81,9 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Deg2Rad = 0.017453292f;
+		public const float Rad2Deg = 57.29578f;
+
 		public static float Abs(float f_p) { return Math.Abs(f_p); }
 		public static float Sin(float f_p) { return (float)Math.Sin(f_p); }
 		public static float Cos(float f_p) { return (float)Math.Cos(f_p); }
