@@ -112,7 +112,7 @@ public class Heroes : MonoBehaviour
 		if (_isUpdate == true && _timeLock < Time.time)
 		{
 			// 갱신 완료시
-			if (_updateTowerIndex >= 60)
+			if (_updateTowerIndex >= PlayerInfo.TOTAL_CHAR_NUM)
 			{
 				_isUpdate = false;
 			} 
@@ -120,7 +120,7 @@ public class Heroes : MonoBehaviour
 			else
 			{
 				// 10개씩 업데이트
-				for (int i=0; i<10 && _updateTowerIndex < 60; i++)
+				for (int i=0; i<10 && _updateTowerIndex < PlayerInfo.TOTAL_CHAR_NUM; i++)
 				{
 					_timeLock = Time.time + 0.05f;
 
@@ -219,9 +219,9 @@ public class Heroes : MonoBehaviour
 	{
 		_tmpTargetIndex = _selectedCharIndex + 15;
 
-		if (_tmpTargetIndex >= 60)
+		if (_tmpTargetIndex >= PlayerInfo.TOTAL_CHAR_NUM)
 		{
-			_tmpTargetIndex = 59;
+			_tmpTargetIndex = PlayerInfo.TOTAL_CHAR_NUM - 1;
 		}
 
 		_tmpCameraPos = CameraManager.instance.gameObject.transform.localPosition;

@@ -83,7 +83,7 @@ public class UIButtonCharacterUpgrade : MonoBehaviour
         }
         else
         {
-            if (_charIndex < 17)
+            if (_charIndex < PlayerInfo.RANDOM_UNLOCK_MIN_INDEX)
             {
                 pnlUnlockLimit.gameObject.SetActive(true);
                 lblUnlockLimit.text = "Unlock\nfrom Game";

@@ -581,7 +581,7 @@ public class UIGamePlay : MonoBehaviour
 		if (CameraManager.instance.status == GameData.STATUS.GAMEPLAY) {
 			if (PlayerInfo.instance.IsAD()) {
 				PlayerInfo.instance.UpdateAdViewSec();
-				if (PlayerInfo.instance.viewSecAd >= 7200f) {
+				if (PlayerInfo.instance.viewSecAd >= PlayerInfo.AD_SEC_END) {
 					PlayerInfo.instance.SetNextAD(false);
 				}
 			}
@@ -774,7 +774,7 @@ public class UIGamePlay : MonoBehaviour
 
 	public void RefreshUnlockCharNums()
 	{
-		lblUnlockCharNums.text = PlayerInfo.instance.GetUnlockedCharNum() + "/" + 60;
+		lblUnlockCharNums.text = PlayerInfo.instance.GetUnlockedCharNum() + "/" + PlayerInfo.TOTAL_CHAR_NUM;
 	}
 
 	public void RefreshMonsterLastAttack()

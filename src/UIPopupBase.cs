@@ -31,7 +31,7 @@ public class UIPopupBase : MonoBehaviour
 	{
 		if (!_isClickable) {
 			if (Time.time <= _timeOpeningEnd) {
-				_scaleVec.x = MathDatas.easeInOut (OPENING_SEC - (_timeOpeningEnd - Time.time), 0, 1, 2, 0.5f);
+				_scaleVec.x = MathDatas.easeInOut (OPENING_SEC - (_timeOpeningEnd - Time.time), 0, 1, 2, OPENING_SEC);
 				_scaleVec.y = _scaleVec.x;
 				gameObject.transform.localScale = _scaleVec;
 			} else {
