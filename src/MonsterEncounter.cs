@@ -382,7 +382,7 @@ public class MonsterEncounter : MonoBehaviour
 	void Impact()
 	{
 		// 전장 흔드는 효과
-		CameraManager.instance.shakerMainCamera.StartShakeY(CHAR_DROP_INTERVAL, 0.7f);
+		CameraManager.instance.shakerMainCamera.StartShakeY(0.2f, 0.7f);
 		
 		// 몬스터 캐릭터 충돌 말뚝 튀기기
 		for (int i=0; i<woodBouncers.Length; i++)
@@ -457,7 +457,7 @@ public class MonsterEncounter : MonoBehaviour
 			AudioManager.PlaySound(AudioManager.SOUND.MONSTER_DAMAGE2);
 
 			// 이펙트 지연
-			yield return new WaitForSeconds(CHAR_DROP_INTERVAL);
+			yield return new WaitForSeconds(0.2f);
 			
 			i++;
 		}
@@ -466,7 +466,7 @@ public class MonsterEncounter : MonoBehaviour
 		_monsterScaleVec.y = 1f;
 		monster.gameObject.transform.localScale = _monsterScaleVec;
 		
-		_timeMonsterAppear = CHAR_DROP_INTERVAL;
+		_timeMonsterAppear = 0.2f;
 		_timeMonsterAppearStart = Time.time;
 		
 		while (Time.time < _timeMonsterAppearStart + _timeMonsterAppear)
@@ -568,7 +568,7 @@ public class MonsterEncounter : MonoBehaviour
 		// 효과음
 		AudioManager.PlaySound(AudioManager.SOUND.MONSTER_DAMAGE2);
 		
-		CameraManager.instance.shakerMainCamera.StartShakeY(CHAR_DROP_INTERVAL, 0.7f);
+		CameraManager.instance.shakerMainCamera.StartShakeY(0.2f, 0.7f);
 		
 		MonsterDamageBySkill(50);
 		
@@ -631,7 +631,7 @@ public class MonsterEncounter : MonoBehaviour
 		// 전장 흔드는 효과
 		CameraManager.instance.shakerMainCamera.StartShakeY(0.1f, 0.5f);
 		
-		yield return new WaitForSeconds(CHAR_DROP_INTERVAL);
+		yield return new WaitForSeconds(0.2f);
 		
 		// 효과음
 		AudioManager.PlaySound(AudioManager.SOUND.MONSTER_DAMAGE2);
@@ -657,7 +657,7 @@ public class MonsterEncounter : MonoBehaviour
 			
 			MonsterDamageBySkill(350);
 			
-			yield return new WaitForSeconds(CHAR_DROP_INTERVAL);
+			yield return new WaitForSeconds(0.2f);
 			
 			i++;
 		}

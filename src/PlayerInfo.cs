@@ -143,10 +143,10 @@ public class PlayerInfo : MonoBehaviour
 		for (int i=0; i<15; i++) {
 			_maxExp.Add (800 + i * 380);
 		}
-		for (int i=0; i<RANDOM_UNLOCK_LIMIT_LEVEL0; i++) {
+		for (int i=0; i<20; i++) {
 			_maxExp.Add (6500 + i * 710);
 		}
-		for (int i=0; i<RANDOM_UNLOCK_LIMIT_LEVEL0; i++) {
+		for (int i=0; i<20; i++) {
 			_maxExp.Add (21000 + i * 4157);
 		}
 		
