@@ -41,7 +41,7 @@ public class Bouncer : MonoBehaviour {
 
 	public void StartBounce()
 	{
-		_timeTotal = (bounceSec + Random.Range(0f, bounceSecRandomly));
+		_timeTotal = bounceSec + Random.Range(0f, bounceSecRandomly);
 		_timeTotal0 = _timeTotal * 0.5f;
 		_timeTotal1 = _timeTotal * 0.5f;
 		
@@ -51,7 +51,7 @@ public class Bouncer : MonoBehaviour {
 		_timeStart1 = _timeEnd0;
 		_timeEnd1 = _timeStart1 + _timeTotal1;
 		
-		_totalY = (bounceHeight + Random.Range(0f, bounceHeightRandomly));
+		_totalY = bounceHeight + Random.Range(0f, bounceHeightRandomly);
 		_endY = _startY + _totalY;
 		_isBouncing = true;
 		_isUp = true;
@@ -72,17 +72,17 @@ public class Bouncer : MonoBehaviour {
 		if(_isBouncing) {
 			if(Time.time < _timeScale[1]) {
 				_scale.x = _scaleOriginal.x;
-				_scale.y = MathDatas.easeInOut(Time.time - _timeScale[0], 1f, 0-0.3f, 1f, _timeScale[1] - _timeScale[0]) * _scaleOriginal.y;
+				_scale.y = MathDatas.easeInOut(Time.time - _timeScale[0], 1f, -0.3f, 1f, _timeScale[1] - _timeScale[0]) * _scaleOriginal.y;
 				_scale.z = _scaleOriginal.z;
 			}
 			else if(Time.time < _timeScale[2]) {
 				_scale.x = _scaleOriginal.x;
-				_scale.y = MathDatas.easeInOut(Time.time - _timeScale[1], 0.7f, 0f+0.6f, 1f, _timeScale[2] - _timeScale[1]) * _scaleOriginal.y;
+				_scale.y = MathDatas.easeInOut(Time.time - _timeScale[1], 0.7f, 0.6f, 1f, _timeScale[2] - _timeScale[1]) * _scaleOriginal.y;
 				_scale.z = _scaleOriginal.z;
 			}
 			else if(Time.time < _timeScale[3]) {
 				_scale.x = _scaleOriginal.x;
-				_scale.y = MathDatas.easeInOut(Time.time - _timeScale[2], 1.3f, 0-0.3f, 1f, _timeScale[3] - _timeScale[2]) * _scaleOriginal.y;
+				_scale.y = MathDatas.easeInOut(Time.time - _timeScale[2], 1.3f, -0.3f, 1f, _timeScale[3] - _timeScale[2]) * _scaleOriginal.y;
 				_scale.z = _scaleOriginal.z;
 			}
 			
@@ -105,7 +105,7 @@ public class Bouncer : MonoBehaviour {
 					_scale.z = _scaleOriginal.z;
 				}
 				else {
-					_pos.y = MathDatas.easeIn(Time.time - _timeStart1, _endY, 0-_totalY, 2f, _timeTotal1);
+					_pos.y = MathDatas.easeIn(Time.time - _timeStart1, _endY, -_totalY, 2f, _timeTotal1);
 				}
 			}
 			

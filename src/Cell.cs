@@ -93,7 +93,7 @@ public class Cell : MonoBehaviour {
 		}
 
 		if(!isScoreLock) {
-			_tmpScore = Mathf.FloorToInt((float)_value * (float)_charData.GetScoreBonus(PlayerInfo.instance.GetCharLevel(PlayerInfo.instance.GetPartyCharIndex(_slotIndex))));
+			_tmpScore = Mathf.FloorToInt(_value * _charData.GetScoreBonus(PlayerInfo.instance.GetCharLevel(PlayerInfo.instance.GetPartyCharIndex(_slotIndex))));
 
 			GamePlay.instance.SetScoreAndCharacterUnlock(_tmpScore, _slotIndex);
 

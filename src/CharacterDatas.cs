@@ -1165,8 +1165,7 @@ public class CharacterDatas : MonoBehaviour {
 
 		//名前を設定
 		TextAsset csv = Resources.Load("Text/names") as TextAsset;  
-		var result = csv.text;
-		charNames = result.Split('\n');
+		charNames = csv.text.Split('\n');
 		for (int i = 0; i < charDatas.Count; i++) {
 			if (charNames.Length <= i) {
 				charDatas[i].name = "no name";
@@ -1247,8 +1246,7 @@ public class CharacterDatas : MonoBehaviour {
 			return null;
 			
 		} else {
-			GameObject obj = Util.CreateGameObject(parent_p, instance.charDatas[index_p].resource,"Char" + index_p);
-			return obj;
+			return Util.CreateGameObject(parent_p, instance.charDatas[index_p].resource,"Char" + index_p);
 		}
 	}
 	
@@ -1272,9 +1270,7 @@ public class CharacterDatas : MonoBehaviour {
 			return null;
 			
 		} else {
-			GameObject obj = Util.CreateGameObject(parent_p, instance.enemyResourceList[index_p],"Monster" + index_p);
-			
-			return obj;
+			return Util.CreateGameObject(parent_p, instance.enemyResourceList[index_p],"Monster" + index_p);
 		}
 	}
 	

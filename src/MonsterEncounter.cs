@@ -232,7 +232,7 @@ public class MonsterEncounter : MonoBehaviour
 
 			// 치명타이거나 광스 스킬인 경우...
 			if (Random.Range(0, 99) < 5
-				|| MonsterEncounter.instance.IsAdSKill() == true)
+				|| IsAdSKill() == true)
 			{
 				// 추가 데미지 적용(2배)
 				damage_p *= 2;

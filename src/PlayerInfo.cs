@@ -80,7 +80,7 @@ public class PlayerInfo : MonoBehaviour
 
 	private void Awake ()
 	{
-		PlayerInfo.instance = this;
+		instance = this;
 	}
 
 	private void Start ()
@@ -341,7 +341,7 @@ public class PlayerInfo : MonoBehaviour
 
 	public float GetMonsterHealthValue ()
 	{
-		_tmpMonsterHealthValue = (float)((long)CharacterDatas.GetEnemyHealth (encounterMonsterIndex) - (long)encounterMonsterDamage) / (float)(long)CharacterDatas.GetEnemyHealth (encounterMonsterIndex);
+		_tmpMonsterHealthValue = (float)((long)CharacterDatas.GetEnemyHealth (encounterMonsterIndex) - (long)encounterMonsterDamage) / (long)CharacterDatas.GetEnemyHealth (encounterMonsterIndex);
 		if (_tmpMonsterHealthValue < 0) {
 			_tmpMonsterHealthValue = 0;
 		}

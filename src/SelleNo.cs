@@ -288,7 +288,7 @@ public class SelleNo : MonoBehaviour {
 	
 	private void SetAlarmLocal(string title_p, string text_p, long sec_p) {
 		_noti_id ++;
-		AndroidNotificationBuilder builder = new AndroidNotificationBuilder(_noti_id, title_p, text_p, (int)(sec_p));
+		AndroidNotificationBuilder builder = new AndroidNotificationBuilder(_noti_id, title_p, text_p, (int)sec_p);
 		builder.SetSoundName("newhero");
 		builder.SetIconName("icon2");
 		builder.SetVibration(true);

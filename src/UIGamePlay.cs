@@ -571,7 +571,7 @@ public class UIGamePlay : MonoBehaviour
 			_tmpBottomPosVec.z = 0f;
 			pnlSelectedCharBtns.gameObject.transform.position = _tmpBottomPosVec;
 		} else {
-			lblExpPrev.text = (Mathf.RoundToInt(((float)PlayerInfo.instance.exp / (float)PlayerInfo.instance.GetMaxExp()) * 100f)) + "%";
+			lblExpPrev.text = Mathf.RoundToInt((float)PlayerInfo.instance.exp / PlayerInfo.instance.GetMaxExp() * 100f) + "%";
 		}
 		
 		if (!btnAds.gameObject.activeSelf && PlayerInfo.instance.IsAD() && Time.realtimeSinceStartup>5f) {
@@ -672,7 +672,7 @@ public class UIGamePlay : MonoBehaviour
 
 	public void RefreshExp()
 	{
-		lblExpPrev.text = (Mathf.RoundToInt(((float)PlayerInfo.instance.exp / (float)PlayerInfo.instance.GetMaxExp()) * 100f)) + "%";
+		lblExpPrev.text = Mathf.RoundToInt((float)PlayerInfo.instance.exp / PlayerInfo.instance.GetMaxExp() * 100f) + "%";
 		lblExp.text = "Lv." + PlayerInfo.instance.level + "\n" + lblExpPrev.text;
 		RefreshNewHeroBtn();
 	}
