@@ -56,17 +56,17 @@ public class CameraManager : MonoBehaviour {
 		UIGamePlay.instance.ShowBottomPanel ();
 	}
 	
-	Vector3 _RefreshGameCameraRotate_angle = new Vector3();
+	Vector3 _gameCameraRotVec = new Vector3();
 	public void RefreshGameCameraRotate() {
-		_RefreshGameCameraRotate_angle.x = 0f;
-		_RefreshGameCameraRotate_angle.z = 0f;
+		_gameCameraRotVec.x = 0f;
+		_gameCameraRotVec.z = 0f;
 		if( PlayerInfo.instance.IsMapAngleRotateOff() ) {
-			_RefreshGameCameraRotate_angle.y = 0f;
+			_gameCameraRotVec.y = 0f;
 		}
 		else {
-			_RefreshGameCameraRotate_angle.y = 45f;
+			_gameCameraRotVec.y = 45f;
 		}
-		gameObject.transform.localEulerAngles = _RefreshGameCameraRotate_angle;
+		gameObject.transform.localEulerAngles = _gameCameraRotVec;
 	}
 
 	public void SetStatus( GameData.STATUS status_p ) {

@@ -1164,8 +1164,8 @@ public class CharacterDatas : MonoBehaviour {
 
 
 		//名前を設定
-		TextAsset csv = Resources.Load("Text/names") as TextAsset;  
-		charNames = csv.text.Split('\n');
+		TextAsset namesText = Resources.Load("Text/names") as TextAsset;  
+		charNames = namesText.text.Split('\n');
 		for (int i = 0; i < charDatas.Count; i++) {
 			if (charNames.Length <= i) {
 				charDatas[i].name = "no name";

@@ -14,7 +14,7 @@ public class DropCharacter : MonoBehaviour {
 	private float charDamage;
 	private int _comboScale;
 	private string _comboScaleStr;
-	private bool _isBigLisingText = false;
+	private bool _isBigRisingText = false;
 	
 	void Start() {
 
@@ -70,11 +70,11 @@ public class DropCharacter : MonoBehaviour {
 	void OnCollisionEnter (Collision col_p) {
 		if(!_isDamageUsed) {
 			_isDamageUsed = true;
-			_isBigLisingText = false;
+			_isBigRisingText = false;
 			charDamage = charData.GetDamage(PlayerInfo.instance.GetCharLevel(_charIndex));
-			if(MonsterEncounter.instance.IsAdSKill()) { // 스킬 발동시 데미지 범위 증가
+			if(MonsterEncounter.instance.IsAdSkill()) { // 스킬 발동시 데미지 범위 증가
 				charDamage = charDamage * Random.Range(2,6);
-				_isBigLisingText = true;
+				_isBigRisingText = true;
 				if(CameraManager.instance.status == GameData.STATUS.MONSTER) {
 					AudioManager.PlaySound(AudioManager.SOUND.MONSTER_DAMAGE1); // 몬스타 피해 효과음 (뻑)
 				}
@@ -100,7 +100,7 @@ public class DropCharacter : MonoBehaviour {
 			}
 			else { // 그냥 평타
 				MonsterEncounter.instance.MonsterDamage((int)charDamage * _comboScale);
-				UIGamePlay.instance.SetRisingText(gameObject.transform.position,"[FF0000]-" + charDamage.ToString() + _comboScaleStr, _isBigLisingText);
+				UIGamePlay.instance.SetRisingText(gameObject.transform.position,"[FF0000]-" + charDamage.ToString() + _comboScaleStr, _isBigRisingText);
 			}
 			if(CameraManager.instance.status == GameData.STATUS.MONSTER) {
 				UIGamePlay.instance.RefreshCharHitClassHistory(charData, _partySlotIndex);

@@ -187,7 +187,7 @@ public class MonsterEncounter : MonoBehaviour
 			}
 
 			// 광스 스킬 중일 때 그 시간이 지났으면 종료
-			if (effSkills[13].isPlaying && !IsAdSKill())
+			if (effSkills[13].isPlaying && !IsAdSkill())
 			{
 				effSkills[13].Stop();
 			}
@@ -232,7 +232,7 @@ public class MonsterEncounter : MonoBehaviour
 
 			// 치명타이거나 광스 스킬인 경우...
 			if (Random.Range(0, 99) < 5
-				|| IsAdSKill() == true)
+				|| IsAdSkill() == true)
 			{
 				// 추가 데미지 적용(2배)
 				damage_p *= 2;
@@ -394,7 +394,7 @@ public class MonsterEncounter : MonoBehaviour
 	/// <summary>
 	/// 광스 광고 클리어 상태 체크
 	/// </summary>
-	public bool IsAdSKill()
+	public bool IsAdSkill()
 	{
 		return Time.time <= PlayerInfo.instance.timeEndAdSkill;
 	}

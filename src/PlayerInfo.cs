@@ -60,7 +60,7 @@ public class PlayerInfo : MonoBehaviour
 		0 //GAMEDATA.SKILL.CLEAR
 	};
 
-	private int[] _skillSecIndexs = {
+	private int[] _skillTotalSecs = {
 		2*60, //GAMEDATA.SKILL.MONEY
 		10 * 60, //GAMEDATA.SKILL.SCORE
 		30 * 60, //GAMEDATA.SKILL.ADVENTURE
@@ -257,13 +257,13 @@ public class PlayerInfo : MonoBehaviour
 		}
 	}
 
-	public void CharLevelUp (int CharIndex_p)
+	public void CharLevelUp (int charIndex_p)
 	{
-		characterLevels [CharIndex_p]++;
-		if (characterLevels [CharIndex_p] > CHAR_LEVEL_MAX) {
-			characterLevels [CharIndex_p] = CHAR_LEVEL_MAX;
+		characterLevels [charIndex_p]++;
+		if (characterLevels [charIndex_p] > CHAR_LEVEL_MAX) {
+			characterLevels [charIndex_p] = CHAR_LEVEL_MAX;
 		}
-		ObscuredPrefs.SetInt ("PREF_LEVEL" + CharIndex_p, characterLevels [CharIndex_p]);
+		ObscuredPrefs.SetInt ("PREF_LEVEL" + charIndex_p, characterLevels [charIndex_p]);
 	}
 
 	public int GetCharLevel (int charIndex_p)
@@ -481,7 +481,7 @@ public class PlayerInfo : MonoBehaviour
 		ObscuredPrefs.SetLong ("LASTPLAYTICK", System.DateTime.Now.Ticks);
 	}
 
-	public long GetResumeTurmSec ()
+	public long GetResumeTermSec ()
 	{
 		if (ObscuredPrefs.HasKey ("LASTPLAYTICK")) {
 			long tick = System.DateTime.Now.Ticks - ObscuredPrefs.GetLong ("LASTPLAYTICK");
@@ -492,7 +492,7 @@ public class PlayerInfo : MonoBehaviour
 
 	public void SetNextSkill (int skillIndex_p)
 	{
-		ObscuredPrefs.SetLong ("NEXTSKILL" + skillIndex_p, (System.DateTime.Now.Ticks)+(10000000L * _skillSecIndexs[skillIndex_p]));
+		ObscuredPrefs.SetLong ("NEXTSKILL" + skillIndex_p, (System.DateTime.Now.Ticks)+(10000000L * _skillTotalSecs[skillIndex_p]));
 	}
 
 	public bool IsSkillReady (int skillIndex_p)
@@ -517,7 +517,7 @@ public class PlayerInfo : MonoBehaviour
 
 	public int GetSkillTotalSec (int skillIndex_p)
 	{
-		return _skillSecIndexs [skillIndex_p];
+		return _skillTotalSecs [skillIndex_p];
 	}
 
 	public int GetSkillNeedCharIndex (int skillIndex_p)

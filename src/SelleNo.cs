@@ -284,11 +284,11 @@ public class SelleNo : MonoBehaviour {
 		}
 	}
 
-	private int _noti_id = 0;
+	private int _notificationId = 0;
 	
 	private void SetAlarmLocal(string title_p, string text_p, long sec_p) {
-		_noti_id ++;
-		AndroidNotificationBuilder builder = new AndroidNotificationBuilder(_noti_id, title_p, text_p, (int)sec_p);
+		_notificationId ++;
+		AndroidNotificationBuilder builder = new AndroidNotificationBuilder(_notificationId, title_p, text_p, (int)sec_p);
 		builder.SetSoundName("newhero");
 		builder.SetIconName("icon2");
 		builder.SetVibration(true);

@@ -434,16 +434,16 @@ public class UIGamePlay : MonoBehaviour
 	
 	void OnNewHero(GameObject go_p)
 	{
-		int _tmpRandomCharIndex = PlayerInfo.instance.GetNewHeroRandom();
-		if (_tmpRandomCharIndex > -1) {
+		int randomCharIndex = PlayerInfo.instance.GetNewHeroRandom();
+		if (randomCharIndex > -1) {
 			AudioManager.PlaySound(AudioManager.SOUND.CLICK_NORMAL);
 			PlayerInfo.instance.ResetExp();
 			PlayerInfo.instance.LevelUp();
 			instance.RefreshExp();
 			instance.RefreshLevel();
-			UIPopupUnlockChar.instance.Open(UIPopupUnlockChar.TYPE.NEW, _tmpRandomCharIndex);
-			PlayerInfo.instance.UnlockCharacter(_tmpRandomCharIndex);
-			PlayerInfo.instance.SetNewCharMark(_tmpRandomCharIndex, true);
+			UIPopupUnlockChar.instance.Open(UIPopupUnlockChar.TYPE.NEW, randomCharIndex);
+			PlayerInfo.instance.UnlockCharacter(randomCharIndex);
+			PlayerInfo.instance.SetNewCharMark(randomCharIndex, true);
 			RefreshNewCharMark();
 			SelleNo.AnalyticsEvent("GamePlay", "Button", "NewHero");
 		}
@@ -619,7 +619,7 @@ public class UIGamePlay : MonoBehaviour
 				}
 			}
 			
-			if(MonsterEncounter.instance.IsAdSKill()){
+			if(MonsterEncounter.instance.IsAdSkill()){
 				if(!pnlFever.activeSelf){
 					pnlFever.SetActive(true);
 				}

@@ -132,7 +132,7 @@ namespace PopHeroes.Tests
 				Assert.False(game.IsShown("pnlFever"));
 				game.Wait(3.5f);
 				Assert.Contains("[ad] finished", game.Printed());
-				Assert.True(MonsterEncounter.instance.IsAdSKill());
+				Assert.True(MonsterEncounter.instance.IsAdSkill());
 				Assert.True(game.IsShown("pnlFever"));
 				Assert.True(MonsterEncounter.instance.effSkills[13].isPlaying);
 				game.Wait(101f);
