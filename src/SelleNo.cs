@@ -361,9 +361,6 @@ public class SelleNo : MonoBehaviour {
 
 	public bool ShowAd() {
 
-		if (string.IsNullOrEmpty(zoneID)) {
-			zoneID = null;
-		}
 		if (Advertisement.isReady("rewardedVideoZone")) {
 			var options = new ShowOptions ();
 			options.resultCallback = HandleShowResultWithReward;
